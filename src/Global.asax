@@ -1,0 +1,1 @@
+<%@ Application Inherits="ead_web_project.MvcApplication" %>
