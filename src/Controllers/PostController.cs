@@ -16,6 +16,8 @@ namespace ead_web_project.Controllers
         int authoridentity = 5;
         IPost i;
         IUser u;
+        ILike l = new LikeRepository();
+        IComment c = new CommentRepository();
         public PostController(IPost i, IUser u)
         {
             this.i = i;
@@ -109,6 +111,25 @@ namespace ead_web_project.Controllers
                 ViewBag.isLiked = "";
             }
             return View(i.GetPost(id));
+        }
+
+        public ActionResult toggleLike(int id)
+        {
+            l.ToggleLike(id, authoridentity);
+            return RedirectToAction("viewPost", new { id });
+        }
+
+        [HttpPost]
+        public ActionResult addComment(Comment comment)
+        {
+            c.AddComment(comment);
+            return RedirectToAction("viewPost", new { id = comment.PostID });
+        }
+
+        public ActionResult deleteComment(int id, int postId)
+        {
+            c.DeleteComment(id);
+            return RedirectToAction("viewPost", new { id = postId });
         }
 
         [HttpPost]
