@@ -178,7 +178,7 @@ namespace ead_web_project.Controllers
             }
             var path = Server.MapPath("~/Files/");
             file.SaveAs(System.IO.Path.Combine(path, fileName));
-            return Json(new { location = baseUrl + fileName }, JsonRequestBehavior.AllowGet);
+            return Json(new { location = baseUrl + "Files/" + fileName }, JsonRequestBehavior.AllowGet);
         }
     }
 }
