@@ -29,8 +29,8 @@ namespace System.Data.Entity
                     var back = type.GetProperties().FirstOrDefault(b => b.PropertyType == typeof(ICollection<>).MakeGenericType(owner.Key));
                     foreach (var row in owner.Value)
                     {
-                        var old = ((IEnumerable)c.GetValue(row)).Cast<object>().ToList();
                         dynamic items = c.GetValue(row);
+                        var old = ((IEnumerable)items).Cast<object>().ToList();
                         items.Clear();
                         foreach (dynamic i in sets[type].Where(i => fk != null ? Id(row).Equals(fk.GetValue(i)) : old.Contains(i) || ((IEnumerable)back.GetValue(i)).Cast<object>().Contains(row)))
                             items.Add(i);
