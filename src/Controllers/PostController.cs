@@ -36,6 +36,7 @@ namespace ead_web_project.Controllers
             ViewBag.Title = "News Feed";
             return View(i.GetPostList());
         }
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult delete(int id)
         {
 
@@ -126,6 +127,7 @@ namespace ead_web_project.Controllers
             return RedirectToAction("viewPost", new { id = comment.PostID });
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult deleteComment(int id, int postId)
         {
             c.DeleteComment(id);
@@ -139,7 +141,7 @@ namespace ead_web_project.Controllers
             Tag t = null;
             List<Tag> taglist = new List<Tag>();
             String tags = Request["Tags"];
-            String[] posttags = tags.Split(',');
+            String[] posttags = tags.Split(',').Select(x => x.Trim()).Where(x => x != "").ToArray();
             DateTime today = DateTime.Now;
             p.Date = today;
             p.AuthorID = authoridentity;

@@ -23,7 +23,7 @@ namespace ead_web_project.Models
 
         public List<Post> GetPostList(string username)
         {
-            return db.Users.First(m => m.Name == username).Posts.ToList();
+            return db.Users.FirstOrDefault(m => m.Name == username)?.Posts.ToList() ?? new List<Post>();
         }
 
 

@@ -8,7 +8,7 @@ namespace ead_web_project.Models
 
         public int GetUserId(string name)
         {
-            return db.Users.First(m => m.Name == name).ID;
+            return db.Users.FirstOrDefault(m => m.Name == name)?.ID ?? 0;
         }
     }
 }
