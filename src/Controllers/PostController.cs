@@ -142,8 +142,7 @@ namespace ead_web_project.Controllers
             List<Tag> taglist = new List<Tag>();
             String tags = Request["Tags"];
             String[] posttags = tags.Split(',').Select(x => x.Trim()).Where(x => x != "").ToArray();
-            DateTime today = DateTime.Now;
-            p.Date = today;
+            p.Date = DateTime.Now;
             p.AuthorID = authoridentity;
 
             //Add the Tags first
